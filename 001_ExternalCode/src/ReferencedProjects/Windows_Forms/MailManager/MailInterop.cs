@@ -1,0 +1,4 @@
+namespace CREAMMailInterop
+{
+    public enum DataAccessLayers {Mock, MSAccess}
+}
