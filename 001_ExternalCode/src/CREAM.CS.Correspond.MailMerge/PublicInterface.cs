@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Text;
 using System.Windows.Forms;
-using MailClient.Exceptions.Client;
 using CREAMMailInterop.UI;
 using CREAMMailInterop.Interfaces;
 using System.Threading;
@@ -18,6 +17,7 @@ using MailClient.Clients;
 using MailClient.Messaging.Messages;
 using MailClient.Models.Settings;
 using MailClient.UI;
+using frmProgress = CREAMMailInterop.UI.frmProgress;
 
 namespace CREAMMailInterop
 {

@@ -95,4 +95,27 @@ namespace MailClient.Clients
             }
         }
     }
+
+    internal class SMTP : BaseClient
+    {
+        public SMTP(string account, string userName, string password, bool enableSSL)
+            : base()
+        {
+            _SMTPClient.DeliveryMethod = SmtpDeliveryMethod.Network;
+            _SMTPClient.Host = account;
+            _SMTPClient.EnableSsl = enableSSL;
+            this.Credentials = new NetworkCredential(userName, password);
+        }
+    }
+
+    internal class Exchange : BaseClient
+    {
+        public Exchange(string host, int port)
+            : base()
+        {
+            _SMTPClient.DeliveryMethod = SmtpDeliveryMethod.Network;
+            _SMTPClient.Host = host;
+            _SMTPClient.Port = port;
+        }
+    }
 }

@@ -28,6 +28,15 @@ namespace CREAMMailInterop.Common
         {
             _default = defaultValue;
         }
+
+        /// <summary>
+        /// Returns the value added for the key, else the default
+        /// </summary>
+        public ReturnType Switch(SwitchType key)
+        {
+            ReturnType returnedObject;
+            return _cases.TryGetValue(key, out returnedObject) ? returnedObject : _default;
+        }
         
         public void Dispose()
         {

@@ -1,6 +1,6 @@
 using System;
 using System.Data;
-using MailClient.Clients.ClientFactory;
+using static MailClient.Clients.ClientFactory;
 using MailClient.Models.Settings;
 using CREAMMailInterop.DAO;
 using CREAMMailInterop.DAO.Queries;

@@ -23,7 +23,10 @@ namespace CREAMMailInterop.DAO
                 switcher.AddCase(BulkMailRunQueries.GetEmbeddedResources(), GetMockResourcesData());
                 switcher.AddCase(BulkMailRunQueries.GetMessages(), GetMockMessagesData());
                 switcher.AddCase(BulkMailRunQueries.GetToAddresses(), GetMockToAddressesData());
-                return switcher.Switch(SQL);
+                // Hand the table back as a data adapter's Fill leaves it
+                var mockDataTable = switcher.Switch(SQL);
+                mockDataTable.AcceptChanges();
+                return mockDataTable;
             }
         }
 
@@ -104,7 +107,7 @@ namespace CREAMMailInterop.DAO
             mockRow["RunID"] = 12345;
             mockRow["UserName"] = "System";
             mockRow["Subject"] = "Test Mail Run";
-            mockRow["BodyFormat"] = MailClient.Messaging.Messages.EMail.BodyFormats.Html.ToString();
+            mockRow["BodyFormat"] = MailClient.Messaging.Messages.EMail.BodyFormats.HTML.ToString();
             mockDataTable.Rows.Add(mockRow);
 
             return mockDataTable;
