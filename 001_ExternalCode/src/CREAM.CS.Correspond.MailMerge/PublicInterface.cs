@@ -21,6 +21,7 @@ using frmProgress = CREAMMailInterop.UI.frmProgress;
 
 namespace CREAMMailInterop
 {
+    [System.Runtime.InteropServices.ComSourceInterfaces(typeof(IMailInteropEvents))]
     public class PublicInterface : IMailInterop, IDisposable
     {
         public delegate void SendCompleteHandler();

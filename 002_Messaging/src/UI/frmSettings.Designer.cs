@@ -96,7 +96,7 @@ namespace MailClient.UI
             // 
             this.AcceptButton = this.btnOK;
             this.CancelButton = this.btnCancel;
-            this.ClientSize = new System.Drawing.Size(420, 370);
+            this.ClientSize = new System.Drawing.Size(420, 325);
             this.Controls.Add(this.tblSettings);
             this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
             this.MaximizeBox = false;

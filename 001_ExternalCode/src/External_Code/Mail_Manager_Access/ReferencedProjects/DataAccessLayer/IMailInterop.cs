@@ -17,6 +17,7 @@ namespace CREAMMailInterop.Interfaces
         void Dispose();
     }
 
+    [System.Runtime.InteropServices.InterfaceType(System.Runtime.InteropServices.ComInterfaceType.InterfaceIsIDispatch)]
     public interface IMailInteropEvents
     {
         void SendComplete();

@@ -53,7 +53,7 @@ namespace CREAMMailInterop.DAO
             mockRow["EnableSSL"] = 0;
             mockRow["Exchange"] = "//exchange/";
             mockRow["Port"] = 990;
-            mockRow["PickUpDirectory"] = @"C:\test\";
+            mockRow["PickUpDirectory"] = System.IO.Path.Combine(System.Environment.CurrentDirectory, "test");
             mockDataTable.Rows.Add(mockRow);
 
             return mockDataTable;
@@ -133,7 +133,7 @@ namespace CREAMMailInterop.DAO
             var mockRow = mockDataTable.NewRow();
             mockRow["ID"] = 1;
             mockRow["RunID"] = 12345;
-            mockRow["Filename"] = System.Environment.CurrentDirectory + @"\monkey3.gif";
+            mockRow["Filename"] = System.IO.Path.Combine(System.Environment.CurrentDirectory, "monkey3.gif");
             mockDataTable.Rows.Add(mockRow);
 
             return mockDataTable;
@@ -161,7 +161,7 @@ namespace CREAMMailInterop.DAO
             mockRow["ID"] = 1;
             mockRow["RunID"] = 12345;
             mockRow["ResourceID"] = "monkey3";
-            mockRow["Filename"] = System.Environment.CurrentDirectory + @"\monkey3.gif";
+            mockRow["Filename"] = System.IO.Path.Combine(System.Environment.CurrentDirectory, "monkey3.gif");
             mockDataTable.Rows.Add(mockRow);
 
             return mockDataTable;

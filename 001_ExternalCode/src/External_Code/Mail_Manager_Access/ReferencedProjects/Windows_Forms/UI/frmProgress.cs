@@ -8,6 +8,7 @@ namespace CREAMMailInterop.UI
     {
         private string _completionMessage = "Done";
         private string _completionCaption = "Progress";
+        private bool _sending = false;
 
         public frmProgress(string completionMessage, string completionCaption)
         {
@@ -23,6 +24,7 @@ namespace CREAMMailInterop.UI
 
         public void StartProgress(int totalMessages, int batchSize)
         {
+            _sending = true;
             InitProgress(totalMessages);
             
             SetProgressCaption(String.Format("Sending Message 1 of {0}...", totalMessages));
@@ -56,6 +58,7 @@ namespace CREAMMailInterop.UI
             SetProgressValue(progOverall.Maximum);
             SetProgressCaption(message);
             Text = _completionCaption;
+            _sending = false;
 
             Invoke(new Action(() => Close()));
         }
@@ -98,7 +101,7 @@ namespace CREAMMailInterop.UI
         private void frmProgress_FormClosing(object sender, FormClosingEventArgs e)
         {
             // Prevent close until complete
-            if (e.CloseReason == CloseReason.UserClosing)
+            if (e.CloseReason == CloseReason.UserClosing && _sending)
                 e.Cancel = true;
         }
 
