@@ -11,7 +11,6 @@ namespace CREAMMailInterop.Models.MailRun
         public MailRunDetails(int runId, string userName, string subject, EMail.BodyFormats bodyFormat)
         {
             RunID = runId;
-            UserName = userName;
             Subject = subject;
             BodyFormat = bodyFormat;
             Attachments = new List<string>();
@@ -20,7 +19,6 @@ namespace CREAMMailInterop.Models.MailRun
         }
 
         public int RunID { get; private set; }
-        public string UserName { get; private set; }
         public string Subject { get; private set; }
         public EMail.BodyFormats BodyFormat { get; private set; }
 
