@@ -27,7 +27,8 @@ namespace MailClient
 
             th.Start(args);
 
-            th.Join();
+            // Keep the calling thread's messages flowing, so that a progress view shown on it can be updated
+            while (!th.Join(50)) System.Windows.Forms.Application.DoEvents();
         }
         private void SendAsync(object args)
         {
@@ -80,7 +81,7 @@ namespace MailClient
                         }
                     }
                 }
-                catch (Exception) { }
+                catch (Exception) { success = false; }
             }
             _attachments.Clear();
             _resources.Clear();

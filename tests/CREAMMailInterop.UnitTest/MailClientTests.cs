@@ -2,6 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Threading;
+using System.Windows.Forms;
 using MailClient;
 using MailClient.Clients;
 using MailClient.Messaging.Attachments;
@@ -117,6 +119,53 @@ namespace CREAMMailInterop.UnitTest
                 Assert.Equal("Mail", form.Text);
             }
             Assert.Equal(3, Directory.GetFiles(_folder, "*.eml").Length);
+            Assert.True(Assert.Single(_sendCompleted).Success);
+        }
+
+        [Fact]
+        public void SendReportsAFailureWhenAMessageCannotBePrepared()
+        {
+            _manager.Attachments.Add(new FileAttachment(Path.Combine(_folder, "missing.txt")));
+            _manager.Messages.Add(Message("first@mail.example"));
+
+            Send(ClientFactory.CreateClientObject(ClientFactory.MailClients.PickUpDirectory, null, 0,
+                null, null, null, false, _folder), new RecordingProgress());
+
+            Assert.Empty(Directory.GetFiles(_folder, "*.eml"));
+            Assert.False(Assert.Single(_sendCompleted).Success);
+        }
+
+        [Theory]
+        [InlineData(typeof(frmProgress))]
+        [InlineData(typeof(CREAMMailInterop.UI.frmProgress))]
+        public void SendReachesAProgressWindowAlreadyShownOnTheCallingThread(Type formType)
+        {
+            _manager.Messages.Add(Message("first@mail.example"));
+            Exception error = null;
+            var caller = new Thread(() =>
+            {
+                try
+                {
+                    using (var form = (Form)Activator.CreateInstance(formType, "Done", "Mail"))
+                    {
+                        ((IProgress)form).ShowWaitMessage();
+                        Send(ClientFactory.CreateClientObject(ClientFactory.MailClients.PickUpDirectory, null, 0,
+                            null, null, null, false, _folder), (IProgress)form);
+                        Assert.Equal("Mail", form.Text);
+                    }
+                }
+                catch (Exception ex) { error = ex; }
+            }) { IsBackground = true };
+            caller.SetApartmentState(ApartmentState.STA);
+            Control.CheckForIllegalCrossThreadCalls = true;
+            try
+            {
+                caller.Start();
+                Assert.True(caller.Join(TimeSpan.FromSeconds(30)), "Send never returned");
+            }
+            finally { Control.CheckForIllegalCrossThreadCalls = false; }
+            Assert.Null(error);
+            Assert.Single(Directory.GetFiles(_folder, "*.eml"));
             Assert.True(Assert.Single(_sendCompleted).Success);
         }
 

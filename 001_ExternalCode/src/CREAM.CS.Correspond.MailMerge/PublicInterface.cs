@@ -159,7 +159,7 @@ namespace CREAMMailInterop
             {   
                 MailRunDetails run = new MailRunRepository(_dao).GetMailRun(mainRecordId);
                 BaseClient client = GetClient(mailSettings);                   
-                if (client == null) return;
+                if (client == null) { pleaseWaitForm.Close(); return; }
                                 
                 using (MailManager manager = new MailManager(mailSettings))
                 {     
@@ -177,6 +177,7 @@ namespace CREAMMailInterop
                         new frmProgress(completionMessage, completionCaption));                    
                 }
             }            
+            else pleaseWaitForm.Close();
         }
 
         /// <summary>

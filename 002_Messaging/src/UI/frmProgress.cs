@@ -33,6 +33,7 @@ using System.Windows.Forms;
         }
         public void StartProgress(int totalMessages, int batchSize)
         {
+            if (this.InvokeRequired) { this.Invoke(new Action<int, int>(StartProgress), totalMessages, batchSize); return; }
             this.progOverall.Maximum = totalMessages;
             this.progOverall.Value = 0;
             this.lblProgress.Text = string.Format("Sending Message 1 of {0}...", totalMessages);
@@ -42,6 +43,7 @@ using System.Windows.Forms;
 
         public void EndProgress(string message)
         {
+            if (this.InvokeRequired) { this.Invoke(new Action<string>(EndProgress), message); return; }
             this.progOverall.Value = this.progOverall.Maximum;
             this.lblProgress.Text = message;
             this.Text = _completionCaption;
@@ -51,6 +53,7 @@ using System.Windows.Forms;
 
         public void UpdateProgress(string progressCaption)
         {
+            if (this.InvokeRequired) { this.Invoke(new Action<string>(UpdateProgress), progressCaption); return; }
             this.SuspendLayout();
             this.lblProgress.Text = progressCaption;
             this.progOverall.Value += 1;

@@ -24,6 +24,7 @@ namespace CREAMMailInterop.UI
 
         public void StartProgress(int totalMessages, int batchSize)
         {
+            if (InvokeRequired) { Invoke(new Action<int, int>(StartProgress), totalMessages, batchSize); return; }
             _sending = true;
             InitProgress(totalMessages);
             
@@ -55,6 +56,7 @@ namespace CREAMMailInterop.UI
 
         public void EndProgress(string message)
         {
+            if (InvokeRequired) { Invoke(new Action<string>(EndProgress), message); return; }
             SetProgressValue(progOverall.Maximum);
             SetProgressCaption(message);
             Text = _completionCaption;
@@ -75,6 +77,7 @@ namespace CREAMMailInterop.UI
 
         public void UpdateProgress(string progressCaption)
         {
+            if (InvokeRequired) { Invoke(new Action<string>(UpdateProgress), progressCaption); return; }
             SuspendLayout();
             SetProgressCaption(progressCaption);
             SetProgressValue(progOverall.Value + 1);
