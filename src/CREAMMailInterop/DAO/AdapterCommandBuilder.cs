@@ -81,7 +81,7 @@ namespace CREAMMailInterop.DAO
                 _fieldNames.Clear();
                 _keyFieldNames.Clear();
 
-                if (selectCommand.StartsWith("SELECT ") == true)
+                if (selectCommand.StartsWith("SELECT "))
                 {
                     selectCommand = selectCommand.Substring(7);
 
@@ -113,10 +113,8 @@ namespace CREAMMailInterop.DAO
 
             // Append Columns
             bool first = true;
-            string fieldName;
-            foreach (string entry in _fieldNames)
+            foreach (string fieldName in _fieldNames)
             {
-                fieldName = entry;
                 if (first)
                 {
                     first = false;
@@ -131,9 +129,8 @@ namespace CREAMMailInterop.DAO
 
             // Append Parameters
             first = true;
-            foreach (string entry in _fieldNames)
+            foreach (string fieldName in _fieldNames)
             {
-                fieldName = entry;
                 if (first)
                 {
                     first = false;
@@ -155,12 +152,10 @@ namespace CREAMMailInterop.DAO
 
             // Append Columns
             bool first = true;
-            string fieldName;
 
             StringBuilder param_builder = new StringBuilder();
-            foreach (string entry in _fieldNames)
+            foreach (string fieldName in _fieldNames)
             {
-                fieldName = entry;
                 if (first)
                 {
                     first = false;
@@ -178,9 +173,8 @@ namespace CREAMMailInterop.DAO
             builder.Append(param_builder.ToString()).Append(" WHERE ");
             // Append Parameters
             first = true;
-            foreach (string entry in _keyFieldNames)
+            foreach (string fieldName in _keyFieldNames)
             {
-                fieldName = entry;
                 if (first)
                 {
                     first = false;
@@ -241,12 +235,10 @@ namespace CREAMMailInterop.DAO
 
         private void AddUpdateParameters(OleDbCommand command, DataTable schemaTable)
         {
-            string fieldName;
             DataRow row;
             
-            foreach (string entry in _fieldNames)
+            foreach (string fieldName in _fieldNames)
             {
-                fieldName = entry;
                 row = schemaTable.Rows.Find(fieldName);
                 command.Parameters.Add("@" + fieldName, 
                     (OleDbType)row["ProviderType"], 
@@ -254,9 +246,8 @@ namespace CREAMMailInterop.DAO
                     fieldName);
             }//End Foreach            
             
-            foreach (string entry in _keyFieldNames)
+            foreach (string fieldName in _keyFieldNames)
             {
-                fieldName = entry;
                 row = schemaTable.Rows.Find(fieldName);
                 command.Parameters.Add("@Original_" + fieldName, 
                     (OleDbType)row["ProviderType"], 
