@@ -51,7 +51,7 @@ namespace CREAMMailInterop
             _dao = DAOFactory.GetDAO(method, _connectionString);
         }        
 
-        #region Application EXception Handler
+        #region Application Exception Handler
 
         private static void SetupExceptionCatcher()
         {
@@ -132,16 +132,16 @@ namespace CREAMMailInterop
                 BaseClient client = GetClient(mailSettings);                   
                 if (client == null) return;
 
-                MailManager _manager = new MailManager(mailSettings);
-                _manager.SendComplete += new EventHandler(OnBulkMessagingComplete);
+                MailManager manager = new MailManager(mailSettings);
+                manager.SendComplete += new EventHandler(OnBulkMessagingComplete);
                 //Add a single message to the manager
                 EMail mail = new EMail(EMail.BodyFormats.HTML, "This is a test message please ignore.");
                 mail.To.Add(new System.Net.Mail.MailAddress(testMailAddress));
-                _manager.Messages.Add(mail);
+                manager.Messages.Add(mail);
 
                 //Send the message
                 frmProgress form = new frmProgress("Test Message Sent", null);
-                _manager.Send(client,
+                manager.Send(client,
                     "Test Message",
                     mailSettings.FromAddress,
                     mailSettings.FromAddressDisplayName,
@@ -165,7 +165,7 @@ namespace CREAMMailInterop
                 {     
                     manager.SendComplete += new EventHandler(OnBulkMessagingComplete);
                     
-                    LoadAttachements(manager, run.Attachments);
+                    LoadAttachments(manager, run.Attachments);
                     LoadResources(manager, run.Resources);
                     LoadMessages(run.BodyFormat, manager, run.Messages);
 
@@ -195,7 +195,7 @@ namespace CREAMMailInterop
                 settings.PickUpDirectory);
         }
 
-        private void LoadAttachements(MailManager manager, List<string> attachments)
+        private void LoadAttachments(MailManager manager, List<string> attachments)
         {            
             attachments.ForEach(delegate(string fileName)
                 {

@@ -38,7 +38,7 @@ namespace MailClient
 
             argsobj.ProgressView.StartProgress(_messages.Count, 0);
 
-            int messagesent = 0;
+            int messagesSent = 0;
 
             for (int i = 0; i < this._messages.Count; ++i)
             {
@@ -67,7 +67,7 @@ namespace MailClient
                             if (argsobj.Client.SendMessage(msg))
                             {
                                 argsobj.ProgressView.UpdateProgress(GetProgressCaption(i + 1, _messages.Count));
-                                messagesent++;
+                                messagesSent++;
                             }
                             else
                             {
@@ -87,7 +87,7 @@ namespace MailClient
             _resources.Clear();
 
             _messages.Clear();
-            argsobj.ProgressView.EndProgress(string.Format("{0} E-Mails Sent", messagesent));
+            argsobj.ProgressView.EndProgress(string.Format("{0} E-Mails Sent", messagesSent));
 
             OnSendComplete(new SendEventArgs(success, ""));
         }

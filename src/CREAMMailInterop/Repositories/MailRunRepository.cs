@@ -42,9 +42,9 @@ namespace CREAMMailInterop.Repositories
 
             foreach (DataRow msgRow in retVal.Rows)
             {
-                var paramerters = new Dictionary<string, object>();
-                paramerters.Add("@MessageID", int.Parse(msgRow["ID"].ToString()));
-                DataTable addresses = _dao.GetData(BulkMailRunQueries.GetToAddresses(), paramerters);
+                var parameters = new Dictionary<string, object>();
+                parameters.Add("@MessageID", int.Parse(msgRow["ID"].ToString()));
+                DataTable addresses = _dao.GetData(BulkMailRunQueries.GetToAddresses(), parameters);
                 
                 var recipients = new List<string>();
                 foreach (DataRow addRow in addresses.Rows)

@@ -111,15 +111,15 @@ namespace CREAMMailInterop.UI
         public void ShowWaitMessage()
         {
             SetProgressCaption("Preparing to send messages...");
-            SetProgressStyleToMarque();
+            SetProgressStyleToMarquee();
             Show();
             Refresh();
         }
 
-        private void SetProgressStyleToMarque()
+        private void SetProgressStyleToMarquee()
         {
             if (progOverall.InvokeRequired)
-                progOverall.Invoke(new Action(SetProgressStyleToMarque));
+                progOverall.Invoke(new Action(SetProgressStyleToMarquee));
             else
                 progOverall.Style = ProgressBarStyle.Marquee;
         }
