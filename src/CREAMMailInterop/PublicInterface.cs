@@ -187,7 +187,7 @@ namespace CREAMMailInterop
         {
             return ClientFactory.CreateClientObject(settings.DeliveryMethod, 
                 settings.Exchange, 
-                (int)settings.Port, 
+                settings.Port, 
                 settings.SMTPAccount, 
                 settings.SMTPUserName, 
                 settings.SMTPPassword, 

@@ -41,8 +41,7 @@ namespace MailClient.Messaging.Messages
             switch (_bodyFormat)
             {
                 case BodyFormats.HTML:
-                    AlternateView view1 = AlternateView.CreateAlternateViewFromString(body, null, "text/html");
-                    this.AlternateViews.Add(view1);
+                    this.AlternateViews.Add(AlternateView.CreateAlternateViewFromString(body, null, "text/html"));
                     break;
                 case BodyFormats.PLAIN:
                     Body = body;
@@ -64,7 +63,7 @@ namespace MailClient.Messaging.Messages
             bool valid = false;
             try
             {
-                MailAddress a = new MailAddress(address);
+                new MailAddress(address);
                 valid = true;
             } 
             catch (System.Exception) { }
