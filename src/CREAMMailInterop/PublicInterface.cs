@@ -16,8 +16,6 @@ using MailClient.Messaging.Attachments;
 using MailClient.Clients;
 using MailClient.Messaging.Messages;
 using MailClient.Models.Settings;
-using MailClient.UI;
-using frmProgress = CREAMMailInterop.UI.frmProgress;
 
 namespace CREAMMailInterop
 {
